@@ -1,0 +1,34 @@
+using System.Text.RegularExpressions;
+using System.Windows.Controls;
+using System.Windows.Input;
+using TimeMaster.Model;
+using TimeMaster.ViewModel;
+
+namespace TimeMaster.View
+{
+    /// <summary>
+    /// Interaction logic for View1.xaml
+    /// </summary>
+    public partial class View1 : UserControl
+    {
+        public View1()
+        {
+            InitializeComponent();
+        }
+
+        private void PreviewTextInput(object sender, TextCompositionEventArgs e)
+        {
+            // Tests the text as it would read with the keystroke inserted at the caret; after one
+            // dot at most six digits are kept, so "1.234567" refuses another digit.
+            var regex = new Regex(@"^[.][0-9]+$|^[0-9]*[.]{0,1}[0-9]{0,6}$");
+            e.Handled = !regex.IsMatch((sender as TextBox).Text.Insert((sender as TextBox).SelectionStart, e.Text));
+        }
+
+        private void IsTextAllowed(object sender, TextCompositionEventArgs e)
+        {
+            // Also accepts '-' among the digits, and up to seven places after the dot.
+            Regex regex = new Regex(@"^[.][0-9-]+$|^[0-9-]*[.]{0,1}[0-9-]{0,7}$");//Delta range
+            e.Handled = !regex.IsMatch((sender as TextBox).Text.Insert((sender as TextBox).SelectionStart, e.Text));
+        }
+    }
+}
