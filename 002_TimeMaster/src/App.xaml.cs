@@ -160,7 +160,7 @@ namespace TimeMaster
             }
 
             string title = "TimeMaster " + TimeMasterViewModel.CurrentAppVersion;
-            MainView mainView = new MainView(new TimeMasterViewModel(ViewLoadout));
+            MainView mainView = new MainView(TimeMasterViewModel = new TimeMasterViewModel(ViewLoadout));
          
             
             

@@ -647,10 +647,10 @@ namespace TimeMaster.Helpers
                             // navigation selection, not from the decoded registers.
                             Instance.DefaultOutputFrequency = NavigationWindowViewModel.DeviceFrequency_SelectedValue;
                             Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
-                            Instance.PullRangeCollection = PartNumbers.SiT5155.PullRangeList;
-                            Instance.VoltageCollection = PartNumbers.SiT5155.VoltageList;
-                            Instance.DriveStrengthCollection = PartNumbers.SiT5155.DriveStrengthList;
-                            Instance.SignalingTypeCollection = PartNumbers.SiT5155.SignalingList;
+                            Instance.PullRangeCollection = PartNumbers.SiT5356.PullRangeList;
+                            Instance.VoltageCollection = PartNumbers.SiT5356.VoltageList;
+                            Instance.DriveStrengthCollection = PartNumbers.SiT5356.DriveStrengthList;
+                            Instance.SignalingTypeCollection = PartNumbers.SiT5356.SignalingList;
                             Instance.DefaultSignalingType = NavigationWindowViewModel.DeviceSignalingType_SelectedKey;
                             Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
                             Instance.MinFrequencyValue = "1";
@@ -662,10 +662,10 @@ namespace TimeMaster.Helpers
                         {
                             Instance.DefaultOutputFrequency = NavigationWindowViewModel.DeviceFrequency_SelectedValue;
                             Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
-                            Instance.PullRangeCollection = PartNumbers.SiT5157.PullRangeList;
-                            Instance.VoltageCollection = PartNumbers.SiT5157.VoltageList;
-                            Instance.DriveStrengthCollection = PartNumbers.SiT5157.DriveStrengthList;
-                            Instance.SignalingTypeCollection = PartNumbers.SiT5157.SignalingList;
+                            Instance.PullRangeCollection = PartNumbers.SiT5357.PullRangeList;
+                            Instance.VoltageCollection = PartNumbers.SiT5357.VoltageList;
+                            Instance.DriveStrengthCollection = PartNumbers.SiT5357.DriveStrengthList;
+                            Instance.SignalingTypeCollection = PartNumbers.SiT5357.SignalingList;
                             Instance.DefaultSignalingType = NavigationWindowViewModel.DeviceSignalingType_SelectedKey;
                             Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
                             Instance.MinFrequencyValue = "60.000001";

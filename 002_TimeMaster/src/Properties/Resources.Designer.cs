@@ -269,7 +269,7 @@ namespace TimeMaster.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Zero.
+        ///   Looks up a localized string similar to 0.
         /// </summary>
         public static string Zero {
             get {

@@ -24,6 +24,26 @@ namespace TimeMaster.View
             e.Handled = !regex.IsMatch((sender as TextBox).Text.Insert((sender as TextBox).SelectionStart, e.Text));
         }
 
+        private void FreqSlider_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            (DataContext as TimeMasterViewModel).SliderFreqMouseDown.Execute(null);
+        }
+
+        private void FreqSlider_PreviewMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            (DataContext as TimeMasterViewModel).SliderFreqMouseUp.Execute(null);
+        }
+
+        private void PullSlider_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            (DataContext as TimeMasterViewModel).SliderPullMouseDown.Execute(null);
+        }
+
+        private void PullSlider_PreviewMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            (DataContext as TimeMasterViewModel).SliderPullMouseUp.Execute(null);
+        }
+
         private void IsTextAllowed(object sender, TextCompositionEventArgs e)
         {
             // Also accepts '-' among the digits, and up to seven places after the dot.

@@ -19,7 +19,6 @@ using System.Threading;
 using TimeMaster.Enums;
 using TimeMaster.Model;
 using TimeMaster.ViewModels;
-using TimeMaster.ApiHardware;
 using TimeMaster.Helpers.Update; 
 using TimeMaster.Properties;
 using TimeMaster.Helpers;
@@ -443,7 +442,7 @@ namespace TimeMaster.ViewModel
                     }
                     else
                     {
-                        CustMessageBox.Show("Pull value out of selected pull range! ", "Warning", CustMessageBoxImage.CustMessageBoxOkWarning);
+                        CustMessageBox.Show("Pull value out of selected pull range! ", "Warning", CustMessageBoxImage.Warning);
                     }
                 }
             }
@@ -1043,13 +1042,13 @@ namespace TimeMaster.ViewModel
                 }
                 catch
                 {
-                    CustMessageBox.Show("Failed to open user manual. Please check if you have Acrobat Reader or other PDF viewer installed.", "Failed to open user manual", CustMessageBoxImage.CustMessageBoxOk);
+                    CustMessageBox.Show("Failed to open user manual. Please check if you have Acrobat Reader or other PDF viewer installed.", "Failed to open user manual", CustMessageBoxImage.None);
                 }
             }
 
             else
             {
-                CustMessageBox.Show("No manual file! \n Reinstall \"TimeMaster\" to fix it.", "Error", CustMessageBoxImage.CustMessageBoxOk);
+                CustMessageBox.Show("No manual file! \n Reinstall \"TimeMaster\" to fix it.", "Error", CustMessageBoxImage.None);
             }
         }
 
@@ -1070,13 +1069,13 @@ namespace TimeMaster.ViewModel
                 }
                 catch
                 {
-                    CustMessageBox.Show("Failed to open user manual. Please check if you have Acrobat Reader or other PDF viewer installed.", "Failed to open user manual", CustMessageBoxImage.CustMessageBoxOk);
+                    CustMessageBox.Show("Failed to open user manual. Please check if you have Acrobat Reader or other PDF viewer installed.", "Failed to open user manual", CustMessageBoxImage.None);
                 }
             }
 
             else
             {
-                CustMessageBox.Show("No manual file! \n Reinstall \"TimeMaster\" to fix it.", "Error", CustMessageBoxImage.CustMessageBoxOk);
+                CustMessageBox.Show("No manual file! \n Reinstall \"TimeMaster\" to fix it.", "Error", CustMessageBoxImage.None);
             }
         }
 
@@ -1154,7 +1153,7 @@ namespace TimeMaster.ViewModel
             }
             catch
             {
-                CustMessageBox.Show("Error! Can't start devices!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxOk);
+                CustMessageBox.Show("Error! Can't start devices!", Resources.ErrorFunction, CustMessageBoxImage.None);
             }
         }
         /// <summary>
@@ -1169,11 +1168,11 @@ namespace TimeMaster.ViewModel
                
                 if(TimeMasterState.errorMessage!="")
                 {
-                    CustMessageBox.Show(TimeMasterState.errorMessage, Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxOk);
+                    CustMessageBox.Show(TimeMasterState.errorMessage, Resources.ErrorFunction, CustMessageBoxImage.None);
                 }
                 else
                 {
-                    CustMessageBox.Show("Error! DUT not found! Please check DUT connection and re-initialize the board (SystemCheck->Initialize)", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxOk);
+                    CustMessageBox.Show("Error! DUT not found! Please check DUT connection and re-initialize the board (SystemCheck->Initialize)", Resources.ErrorFunction, CustMessageBoxImage.None);
                 }
                 
             }
@@ -1198,7 +1197,7 @@ namespace TimeMaster.ViewModel
             }
             catch
             {
-                CustMessageBox.Show("Error! Can't start device!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxOk);
+                CustMessageBox.Show("Error! Can't start device!", Resources.ErrorFunction, CustMessageBoxImage.None);
             }
         }
         public void InitializeDevice()
@@ -1369,7 +1368,7 @@ namespace TimeMaster.ViewModel
                 }
                 else
                 {
-                    CustMessageBox.Show("TimeMaster disconnected. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxErrorOk);
+                    CustMessageBox.Show("TimeMaster disconnected. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.Error);
                 }
             }
 
@@ -1430,7 +1429,7 @@ namespace TimeMaster.ViewModel
                 }
                 else
                 {
-                    CustMessageBox.Show("TimeMaster disconnected. Can't set Pull Range. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxErrorOk);
+                    CustMessageBox.Show("TimeMaster disconnected. Can't set Pull Range. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.Error);
                 }
             }
             catch
@@ -1550,7 +1549,7 @@ namespace TimeMaster.ViewModel
                 }
                 else
                 {
-                    CustMessageBox.Show("TimeMaster disconnected. Can't set Pull. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxErrorOk);
+                    CustMessageBox.Show("TimeMaster disconnected. Can't set Pull. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.Error);
                 }
             }
             catch
@@ -1660,7 +1659,7 @@ namespace TimeMaster.ViewModel
                 }
                 else
                 {
-                    CustMessageBox.Show("TimeMaster disconnected. Can't set Drive Strength. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxErrorOk);
+                    CustMessageBox.Show("TimeMaster disconnected. Can't set Drive Strength. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.Error);
                 }
             }
 
@@ -1751,13 +1750,13 @@ namespace TimeMaster.ViewModel
                     }
                     else
                     {
-                        CustMessageBox.Show("TimeMaster disconnected. Can't set Driver Control. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxErrorOk);
+                        CustMessageBox.Show("TimeMaster disconnected. Can't set Driver Control. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.Error);
                     }
                 }
 
                 catch
                 {
-                    CustMessageBox.Show("DriverControlsSelector_Changed issues", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxOk);
+                    CustMessageBox.Show("DriverControlsSelector_Changed issues", Resources.ErrorFunction, CustMessageBoxImage.None);
                 }
         }
 
@@ -1811,13 +1810,13 @@ namespace TimeMaster.ViewModel
                 }
                 else
                 {
-                    CustMessageBox.Show("TimeMaster disconnected. Can't set VDD. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxErrorOk);
+                    CustMessageBox.Show("TimeMaster disconnected. Can't set VDD. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.Error);
                 }
             }
 
             catch
             {
-                CustMessageBox.Show("VoltageOptions issues", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxOk);
+                CustMessageBox.Show("VoltageOptions issues", Resources.ErrorFunction, CustMessageBoxImage.None);
             }
         }
 
@@ -1976,7 +1975,7 @@ namespace TimeMaster.ViewModel
                 }
                 else
                 {
-                    CustMessageBox.Show("TimeMaster disconnected. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.CustMessageBoxErrorOk);
+                    CustMessageBox.Show("TimeMaster disconnected. Please Initialize TimeMaster!", Resources.ErrorFunction, CustMessageBoxImage.Error);
                 }
             }             
 

@@ -26,7 +26,7 @@ namespace TimeMaster.Helpers.Update
                         bool isContinue = true;
 
                         if (!string.IsNullOrEmpty(updateNotes))
-                            isContinue = CommonHelpers.ShowMessageFromThread(updateNotes, "Release Notes", CustMessageBoxButton.OkCancel, CustMessageBoxImage.Information);
+                            isContinue = CommonHelpers.ShowMessageFromThread(updateNotes, "Release Notes", CustMessageBoxButton.OKCancel, CustMessageBoxImage.Information);
 
                         if (isContinue)
                             Update();
@@ -55,7 +55,7 @@ namespace TimeMaster.Helpers.Update
                 System.IO.File.Delete(Constants.UpdateFilesFolder + File);
                 FileDownloader fileDownloader = new FileDownloader();
                 fileDownloader.ProgressChanged += (snd, ea) => (Application.Current as App).TimeMasterViewModel.SetProgressMethod(ea.PercentDone);
-                fileDownloader.Download("http://updates.example/TimeMaster/Update/" + File, Constants.UpdateFilesFolder);
+                fileDownloader.Download(Constants.UpdateServerUri + File, Constants.UpdateFilesFolder);
                 Process.Start(Constants.UpdateFilesFolder + File);
                 Action action = (Application.Current as App).CloseApp;
                 (Application.Current as App).Dispatcher.BeginInvoke(action);
