@@ -1,6 +1,7 @@
 // Stand-in for the HidLibrary package, which the registries reachable here do not serve: finds
 // the boards on USB through HidSharp, or hands back the stand-in board (StandInBoard.cs) when
-// TIMEMASTER_STANDIN_BOARD holds a board id.
+// TIMEMASTER_STANDIN_BOARD holds a board id, with the chip's features from
+// TIMEMASTER_STANDIN_CHIP.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +12,7 @@ namespace HidLibrary
     public static class HidDevices
     {
         public const string StandInBoardVariable = "TIMEMASTER_STANDIN_BOARD";
+        public const string StandInChipVariable = "TIMEMASTER_STANDIN_CHIP";
 
         private static StandInBoard standInBoard;
 
@@ -29,7 +31,7 @@ namespace HidLibrary
                 }
                 if (standInBoard == null)
                 {
-                    standInBoard = new StandInBoard(boardId);
+                    standInBoard = new StandInBoard(boardId, Environment.GetEnvironmentVariable(StandInChipVariable));
                 }
                 return new HidDevice[] { standInBoard };
             }

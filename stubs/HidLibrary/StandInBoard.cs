@@ -1,7 +1,9 @@
 // Stand-in for the evaluation board on USB, used instead of the USB devices when
 // TIMEMASTER_STANDIN_BOARD holds a board id (0 for SiT6701DM, 1 for SiT6702DM). It answers the
 // board protocol that TimeMasterHelper speaks and keeps seven chip registers; it is no model of
-// the chip itself.
+// the chip itself. TIMEMASTER_STANDIN_CHIP names the chip's features: pull, frequency, none, or
+// both when unset or anything else.
+using System;
 using System.Collections.Generic;
 
 namespace HidLibrary
@@ -15,6 +17,7 @@ namespace HidLibrary
         private const byte FirmwareVersion = 100;
 
         private readonly ushort boardId;
+        private readonly bool hasPull;
         private readonly Queue<byte[]> replies = new Queue<byte[]>();
         private byte pins;
         private byte supply;
@@ -25,9 +28,22 @@ namespace HidLibrary
         /// </summary>
         private readonly ushort[] registers = { 0x0000, 0x0000, 0x0003, 0x8800, 0x0000, 0x0088, 0x0000 };
 
-        public StandInBoard(ushort boardId)
+        /// <summary>
+        /// Without the pull feature Reg_2 starts at 0 and keeps no write; without the
+        /// any-frequency feature Reg_3 to Reg_6 start at 0.
+        /// </summary>
+        public StandInBoard(ushort boardId, string chip)
         {
             this.boardId = boardId;
+            hasPull = chip != "frequency" && chip != "none";
+            if (!hasPull)
+            {
+                registers[2] = 0;
+            }
+            if (chip == "pull" || chip == "none")
+            {
+                Array.Clear(registers, 3, 4);
+            }
         }
 
         public override bool IsConnected
@@ -99,7 +115,7 @@ namespace HidLibrary
             }
             for (int n = first; n < first + count; n++)
             {
-                if (data[5] == 1)
+                if (data[5] == 1 && (n != 2 || hasPull))
                 {
                     registers[n] = (ushort)((data[8 + 2 * n] << 8) | data[9 + 2 * n]);
                 }
