@@ -523,6 +523,7 @@ namespace TimeMaster.ViewModel
                         {
                             OkIsEnabled = true;
                             InputTextBoxFreq = Visibility.Collapsed;
+                            OptionCollection = DeviceFrequencyCollection;
                             foreach (var item in SiT5155.ListOfFrequency)
                             {
                                 OptionCollection.Add(item);
