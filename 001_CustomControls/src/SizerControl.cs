@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -54,15 +55,16 @@ namespace CustomControls
             Size desired = base.MeasureOverride(constraint);
             double width;
             // With the flag, only the part above MinWidth is scaled. Example: desired 200,
-            // MinWidth 100, factor 1.5 gives 250; without the flag it gives 300.
+            // MinWidth 100, factor 1.5 gives 250; without the flag it gives 300. Content narrower
+            // than MinWidth has no part above it and gives MinWidth.
             if (UseMinWidth)
-                width = (desired.Width - MinWidth) * WidthMultiply + MinWidth;
+                width = Math.Max(desired.Width - MinWidth, 0) * WidthMultiply + MinWidth;
             else
                 width = desired.Width * WidthMultiply;
 
             double height;
             if (UseMinHeight)
-                height = (desired.Height - MinHeight) * HeightMultiply + MinHeight;
+                height = Math.Max(desired.Height - MinHeight, 0) * HeightMultiply + MinHeight;
             else
                 height = desired.Height * HeightMultiply;
 
