@@ -19,9 +19,10 @@ namespace TimeMaster.Helpers
         public const string CurrentAppVersionShort = "1.0";
 
         /// <summary>
-        /// The folder that holds the update description, the release notes and the new file.
+        /// The folder that holds the update description, the release notes and the new file. It is
+        /// fetched over HTTPS, so the installer that is started comes from the checked server.
         /// </summary>
-        public const string UpdateServerUri = "http://updates.example/TimeMaster/Update/";
+        public const string UpdateServerUri = "https://updates.example/TimeMaster/Update/";
 
         /// <summary>
         /// Where the update is downloaded to; it ends in a separator.

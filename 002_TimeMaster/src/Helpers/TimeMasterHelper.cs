@@ -440,8 +440,9 @@ namespace TimeMaster.Helpers
 
         public static void DecodeDeviceDriveStrength()
         {
-            // Code n is shown as (n + 5)x.
-            switch (regStateInit.Reg_5 & 0x000F)
+            // Code n is shown as (n + 5)x. It is read from Reg_5 bits 0 to 2, the bits that the
+            // setters clear with 0xfff8; bit 3 and up hold the post divider.
+            switch (regStateInit.Reg_5 & 0x0007)
             {
                 case 0:
                     decodedDeviceDriveStrength = "5x (Default)";

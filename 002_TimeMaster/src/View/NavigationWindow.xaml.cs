@@ -48,8 +48,8 @@ namespace TimeMaster.View
 
         private void PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            var regex = new Regex(@"^[.][0-9]+$|^[0-9]*[.]{0,1}[0-9]{0,6}$");
-            e.Handled = !regex.IsMatch((sender as TextBox).Text.Insert((sender as TextBox).SelectionStart, e.Text));
+            var regex = new Regex(@"^[.][0-9]{1,6}$|^[0-9]*[.]{0,1}[0-9]{0,6}$");
+            e.Handled = !regex.IsMatch((sender as TextBox).Text.Remove((sender as TextBox).SelectionStart, (sender as TextBox).SelectionLength).Insert((sender as TextBox).SelectionStart, e.Text));
         }
         private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {

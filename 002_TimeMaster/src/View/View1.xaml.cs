@@ -18,10 +18,10 @@ namespace TimeMaster.View
 
         private void PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            // Tests the text as it would read with the keystroke inserted at the caret; after one
-            // dot at most six digits are kept, so "1.234567" refuses another digit.
-            var regex = new Regex(@"^[.][0-9]+$|^[0-9]*[.]{0,1}[0-9]{0,6}$");
-            e.Handled = !regex.IsMatch((sender as TextBox).Text.Insert((sender as TextBox).SelectionStart, e.Text));
+            // Tests the text as it would read with the keystroke in place of the selection; after
+            // one dot at most six digits are kept, so "1.234567" refuses another digit.
+            var regex = new Regex(@"^[.][0-9]{1,6}$|^[0-9]*[.]{0,1}[0-9]{0,6}$");
+            e.Handled = !regex.IsMatch((sender as TextBox).Text.Remove((sender as TextBox).SelectionStart, (sender as TextBox).SelectionLength).Insert((sender as TextBox).SelectionStart, e.Text));
         }
 
         private void FreqSlider_PreviewMouseDown(object sender, MouseButtonEventArgs e)
@@ -47,8 +47,8 @@ namespace TimeMaster.View
         private void IsTextAllowed(object sender, TextCompositionEventArgs e)
         {
             // Also accepts '-' among the digits, and up to seven places after the dot.
-            Regex regex = new Regex(@"^[.][0-9-]+$|^[0-9-]*[.]{0,1}[0-9-]{0,7}$");//Delta range
-            e.Handled = !regex.IsMatch((sender as TextBox).Text.Insert((sender as TextBox).SelectionStart, e.Text));
+            Regex regex = new Regex(@"^[.][0-9-]{1,7}$|^[0-9-]*[.]{0,1}[0-9-]{0,7}$");//Delta range
+            e.Handled = !regex.IsMatch((sender as TextBox).Text.Remove((sender as TextBox).SelectionStart, (sender as TextBox).SelectionLength).Insert((sender as TextBox).SelectionStart, e.Text));
         }
     }
 }

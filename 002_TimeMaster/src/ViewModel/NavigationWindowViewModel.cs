@@ -726,9 +726,9 @@ namespace TimeMaster.ViewModel
                     }
                 }
             }
-            // The voltage code is resolved only while its stored value is still 0. Once a nonzero
-            // code is set, later calls leave it as it is.
-            if ((DeviceVoltageControl_SelectedKey != null) && (DeviceVoltageControl_SelectedValue == 0))
+            // The voltage code is resolved again on every call, so a voltage chosen anew after Back,
+            // or in a later wizard run, replaces the earlier code.
+            if (DeviceVoltageControl_SelectedKey != null)
             {
                 foreach (var item in dictionary.VoltageOptionsKeyValue.Keys)
                 {
@@ -849,7 +849,14 @@ namespace TimeMaster.ViewModel
                 // OK is turned on first and turned off again by any out-of-range branch. A green
                 // result leaves it on.
                 OkIsEnabled = true;
-                double frequencyValue = Convert.ToDouble(DeviceFrequency_SelectedValue, System.Globalization.CultureInfo.InvariantCulture);
+                double frequencyValue;
+                // Text that is no number, such as a lone dot, is marked like a value out of range.
+                if (!double.TryParse(DeviceFrequency_SelectedValue, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out frequencyValue))
+                {
+                    TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
+                    OkIsEnabled = false;
+                    return;
+                }
                 // SiT5155 and unmatched families have no range check here, so OK stays enabled and
                 // the colour is not changed.
                 switch (DeviceFamily_SelectedKey)
@@ -943,7 +950,7 @@ namespace TimeMaster.ViewModel
             if (App.hardwareID == 0){
                 NextButtonClick();
             }
-            if (DeviceFrequencyTextSelected != "")
+            if (!string.IsNullOrEmpty(DeviceFrequencyTextSelected))
             {
                 DeviceFrequency_SelectedValue = DeviceFrequencyTextSelected;
             }

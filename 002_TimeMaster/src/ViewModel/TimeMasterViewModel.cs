@@ -1374,6 +1374,7 @@ namespace TimeMaster.ViewModel
 
             catch
             {
+                CustMessageBox.Show("Error! Can't set Output Enable!", Resources.ErrorFunction, CustMessageBoxImage.Error);
             }
         }
 
@@ -1554,6 +1555,7 @@ namespace TimeMaster.ViewModel
             }
             catch
             {
+                CustMessageBox.Show("Error! Can't set Pull Range!", Resources.ErrorFunction, CustMessageBoxImage.Error);
             }
 
         }
@@ -1653,7 +1655,7 @@ namespace TimeMaster.ViewModel
                     Register_Box();
 
                     // Written after the label refresh, so the labels show the new value even when
-                    // the write throws, and that exception is caught below.
+                    // the write throws; that exception is caught and reported below.
                     TimeMasterHelper.WriteDataToDevice(devRegisters, 5, 2);
 
                 }
@@ -1665,6 +1667,7 @@ namespace TimeMaster.ViewModel
 
             catch
             {
+                CustMessageBox.Show("Error! Can't set Drive Strength!", Resources.ErrorFunction, CustMessageBoxImage.Error);
             }
         }
 
@@ -1823,7 +1826,7 @@ namespace TimeMaster.ViewModel
          
         public List<string> GetDataSourceTypes()
         {
-            return System.Enum.GetNames(typeof(DeviceRegisters)).ToList();
+            return typeof(DeviceRegisters).GetFields().Select(field => field.Name).ToList();
         }
 
         /// <summary>

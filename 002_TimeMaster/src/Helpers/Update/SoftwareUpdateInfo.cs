@@ -42,7 +42,11 @@ namespace TimeMaster.Helpers.Update
                     catch { }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                (Application.Current as App).TimeMasterViewModel.SetIsEnableViewMethod(true);
+                CommonHelpers.ShowMessageFromThread("Software update failed.\n\n" + ex.Message, "Update notification", CustMessageBoxImage.Error);
+            }
         }
 
         public void Update()
@@ -52,11 +56,12 @@ namespace TimeMaster.Helpers.Update
                 (Application.Current as App).TimeMasterViewModel.SetBusyStyleMethod(Constants.BusyStyles.ProgressBarStyle);
                 (Application.Current as App).TimeMasterViewModel.SetIsEnableViewMethod(false);
                 (Application.Current as App).TimeMasterViewModel.SetBusyTitleMethod("Downloading software update");
-                System.IO.File.Delete(Constants.UpdateFilesFolder + File);
+                string updateFile = Path.Combine(Constants.UpdateFilesFolder, Path.GetFileName(File));
+                System.IO.File.Delete(updateFile);
                 FileDownloader fileDownloader = new FileDownloader();
                 fileDownloader.ProgressChanged += (snd, ea) => (Application.Current as App).TimeMasterViewModel.SetProgressMethod(ea.PercentDone);
                 fileDownloader.Download(Constants.UpdateServerUri + File, Constants.UpdateFilesFolder);
-                Process.Start(Constants.UpdateFilesFolder + File);
+                Process.Start(updateFile);
                 Action action = (Application.Current as App).CloseApp;
                 (Application.Current as App).Dispatcher.BeginInvoke(action);
             }
