@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Globalization; 
 using System.Linq;
 using System.Linq.Expressions; 
-using System.Globalization;
 
 using System.Diagnostics;
 using System.Windows;
@@ -25,7 +24,6 @@ using TimeMaster.Helpers;
 
 using System.Text.RegularExpressions;
 using CustomControls;
-using TimeMaster.Enums;
 
 
 namespace TimeMaster.ViewModel
