@@ -53,15 +53,12 @@ namespace TimeMaster.Helpers
                 _device.Removed += DeviceRemovedHandler;
                 _device.MonitorDeviceEvents = true;
 
-                // buffWrite refers to the same array as bufferWrite, not a copy, so the bytes set
-                // below are what gets sent.
-                byte[] buffWrite = bufferWrite;
                 // 01 01 00 is the id request that GetSerialNumber and GetVersion also send. Its
                 // reply carries the serial number in bytes 7 to 10 and the version in byte 11.
-                bufferWrite[0] = (byte)0x01;
-                bufferWrite[1] = (byte)0x01;
-                bufferWrite[2] = (byte)0x00;
-                _device.Write(buffWrite);
+                bufferWrite[0] = 0x01;
+                bufferWrite[1] = 0x01;
+                bufferWrite[2] = 0x00;
+                _device.Write(bufferWrite);
 
                 InData_Device_ID = _device.Read();
 
@@ -70,47 +67,46 @@ namespace TimeMaster.Helpers
                 // is the same byte OutputEnable_Specify sets in pin mode.
                 if ((NavigationWindowViewModel.DeviceInterface_SelectedValue == 0) && (NavigationWindowViewModel.DeviceType_SelectedValue == 0))
                 {
-                    byte[] buffWrite_1 = bufferWrite;
-                    bufferWrite[0] = (byte)0x01;
-                    bufferWrite[1] = (byte)0x00;
-                    bufferWrite[2] = (byte)0x02;
-                    bufferWrite[3] = (byte)0x00;
+                    bufferWrite[0] = 0x01;
+                    bufferWrite[1] = 0x00;
+                    bufferWrite[2] = 0x02;
+                    bufferWrite[3] = 0x00;
 
                     if (NavigationWindowViewModel.DeviceAddress_SelectedValue == 0x60)
                     {
-                        bufferWrite[40] = (byte)0x05;
-                        _device.Write(buffWrite_1);
-                        bufferWrite[40] = (byte)0x07;
-                        _device.Write(buffWrite_1);
+                        bufferWrite[40] = 0x05;
+                        _device.Write(bufferWrite);
+                        bufferWrite[40] = 0x07;
+                        _device.Write(bufferWrite);
                     }
                     else if (NavigationWindowViewModel.DeviceAddress_SelectedValue == 0x68)
                     {
-                        bufferWrite[40] = (byte)0x05;
-                        _device.Write(buffWrite_1);
-                        bufferWrite[40] = (byte)0x06;
-                        _device.Write(buffWrite_1);
+                        bufferWrite[40] = 0x05;
+                        _device.Write(bufferWrite);
+                        bufferWrite[40] = 0x06;
+                        _device.Write(bufferWrite);
                     }
                     else if (NavigationWindowViewModel.DeviceAddress_SelectedValue == 0x6a)
                     {
-                        bufferWrite[40] = (byte)0x04;
-                        _device.Write(buffWrite_1);
-                        bufferWrite[40] = (byte)0x06;
-                        _device.Write(buffWrite_1);
+                        bufferWrite[40] = 0x04;
+                        _device.Write(bufferWrite);
+                        bufferWrite[40] = 0x06;
+                        _device.Write(bufferWrite);
                     }
                     else if ((NavigationWindowViewModel.DeviceAddress_SelectedValue == 0x62)
                         && ((NavigationWindowViewModel.DeviceFamily_SelectedKey == "SiT3521") || (NavigationWindowViewModel.DeviceFamily_SelectedKey == "SiT3522")))
                     {
-                        bufferWrite[40] = (byte)0x04;
-                        _device.Write(buffWrite_1);
-                        bufferWrite[40] = (byte)0x07;
-                        _device.Write(buffWrite_1);
+                        bufferWrite[40] = 0x04;
+                        _device.Write(bufferWrite);
+                        bufferWrite[40] = 0x07;
+                        _device.Write(bufferWrite);
                     }
                     else
                     {
-                        bufferWrite[40] = (byte)0x05;
-                        _device.Write(buffWrite_1);
-                        bufferWrite[40] = (byte)0x07;
-                        _device.Write(buffWrite_1);
+                        bufferWrite[40] = 0x05;
+                        _device.Write(bufferWrite);
+                        bufferWrite[40] = 0x07;
+                        _device.Write(bufferWrite);
                     }
                     // One read for each of the two writes above, so a later Read does not pick up
                     // one of these replies.
@@ -118,24 +114,20 @@ namespace TimeMaster.Helpers
                     _device.Read();
                 }
 
-                var states = new HidDeviceWithRegs
+                return new HidDeviceWithRegs
                 {
                     device = _device,
                     regs = InData_Device_ID
                 };
-
-                return states;
             }
 
             // When no board is found, _device is null and regs is whatever the last id read left,
             // or null if there was none.
-            var viewModelStates = new HidDeviceWithRegs
+            return new HidDeviceWithRegs
             {
                 device = _device,
                 regs = InData_Device_ID
             };
-
-            return viewModelStates;
         }
 
 
@@ -148,9 +140,9 @@ namespace TimeMaster.Helpers
         /// </summary>
         public StatusState Recognize_Device()
         {
-            bufferWrite[0] = (byte)0x01;
-            bufferWrite[1] = (byte)0x00;
-            bufferWrite[2] = (byte)0x01;
+            bufferWrite[0] = 0x01;
+            bufferWrite[1] = 0x00;
+            bufferWrite[2] = 0x01;
             if (App.hardwareID == 1)
             {
                 // Byte 3 puts the selected interface in bit 5 and up, the type in bit 4, and 0x02
@@ -162,8 +154,8 @@ namespace TimeMaster.Helpers
             else
             if (App.hardwareID == 0)
             {
-                bufferWrite[3] = (byte)0x02;
-                bufferWrite[34] = (byte)0x6A;
+                bufferWrite[3] = 0x02;
+                bufferWrite[34] = 0x6A;
             }
             else
             {
@@ -171,10 +163,10 @@ namespace TimeMaster.Helpers
                 RightBoardConnected = false;
                 return null;
             }
-            bufferWrite[4] = (byte)0x00;
-            bufferWrite[5] = (byte)0x00;
-            bufferWrite[6] = (byte)0x00;
-            bufferWrite[7] = (byte)0x07;
+            bufferWrite[4] = 0x00;
+            bufferWrite[5] = 0x00;
+            bufferWrite[6] = 0x00;
+            bufferWrite[7] = 0x07;
 
             _device.Write(bufferWrite);
 
@@ -215,9 +207,9 @@ namespace TimeMaster.Helpers
                     // The header bytes and byte 34 still hold what WriteDataToDevice just sent.
                     // Only the operation, start and count change, giving a read of one register
                     // from 2. The reply still places Reg_2 at bytes 7 and 8.
-                    bufferWrite[5] = (byte)0x00;
-                    bufferWrite[6] = (byte)0x02;
-                    bufferWrite[7] = (byte)0x01;
+                    bufferWrite[5] = 0x00;
+                    bufferWrite[6] = 0x02;
+                    bufferWrite[7] = 0x01;
 
                     _device.Write(bufferWrite);
 
@@ -261,12 +253,10 @@ namespace TimeMaster.Helpers
             }
             #endregion
 
-            var states = new StatusState
+            return new StatusState
             {
                 ifDeviceInited = true,
             };
-
-            return states;
         }
 
         /// <summary>
@@ -304,9 +294,9 @@ namespace TimeMaster.Helpers
             // Any failure, including having no open device, returns an empty string.
             try
             {
-                bufferWrite[0] = (byte)0x01;
-                bufferWrite[1] = (byte)0x01;
-                bufferWrite[2] = (byte)0x00;
+                bufferWrite[0] = 0x01;
+                bufferWrite[1] = 0x01;
+                bufferWrite[2] = 0x00;
 
                 _device.Write(bufferWrite);
 
@@ -329,9 +319,9 @@ namespace TimeMaster.Helpers
 
             try
             {
-                bufferWrite[0] = (byte)0x01;
-                bufferWrite[1] = (byte)0x01;
-                bufferWrite[2] = (byte)0x00;
+                bufferWrite[0] = 0x01;
+                bufferWrite[1] = 0x01;
+                bufferWrite[2] = 0x00;
 
                 _device.Write(bufferWrite);
 
@@ -676,28 +666,22 @@ namespace TimeMaster.Helpers
 
                     LogWriter.LogMessageToFile("InitEliteDemo - Finish");
 
-                    var states = new StatusState
+                    return new StatusState
                     {
                         ifDeviceInited = true,
                     };
-
-                    return states;
                 }
-                var viewModelState = new StatusState
+                return new StatusState
                 {
                     ifDeviceInited = false,
                 };
-
-                return viewModelState;
             }
             catch (Exception)
             {
-                var states = new StatusState
+                return new StatusState
                 {
                     errorMessage = "None of supported device features is decected!",
                 };
-
-                return states;
             }
         }
 
@@ -722,32 +706,28 @@ namespace TimeMaster.Helpers
                 if (_attached == true)
                 {
                     viewModel_Instance.AppendStatusConnected();
-                    var viewModelStates = new StatusState
+                    return new StatusState
                     {
                         ifDeviceInited = true,
                         value = string.Empty,
                     };
-                    return viewModelStates;
                 }
                 else
                 {
                     viewModel_Instance.AppendStatusDisconnected();
-                    var viewModelStates = new StatusState
+                    return new StatusState
                     {
                         ifDeviceInited = false,
                         errorMessage = "Device disconnected",
                     };
-                    return viewModelStates;
                 }
             }
             catch (Exception)
             {
-                var states = new StatusState
+                return new StatusState
                 {
                     errorMessage = "error",
                 };
-
-                return states;
             }
         }
 
@@ -772,9 +752,9 @@ namespace TimeMaster.Helpers
 
             if (_device.IsConnected)
             {
-                bufferWrite[0] = (byte)0x01;
-                bufferWrite[1] = (byte)0x00;
-                bufferWrite[2] = (byte)0x01;
+                bufferWrite[0] = 0x01;
+                bufferWrite[1] = 0x00;
+                bufferWrite[2] = 0x01;
 
                 if (App.hardwareID == 1)
                 {
@@ -783,14 +763,14 @@ namespace TimeMaster.Helpers
                 }
                 else
                 {
-                    bufferWrite[3] = (byte)0x02;
-                    bufferWrite[34] = (byte)0x6A;
+                    bufferWrite[3] = 0x02;
+                    bufferWrite[34] = 0x6A;
                 }
 
-                bufferWrite[4] = (byte)0x00;
-                bufferWrite[5] = (byte)0x01;
-                bufferWrite[6] = (byte)startAddress;
-                bufferWrite[7] = (byte)regCount;
+                bufferWrite[4] = 0x00;
+                bufferWrite[5] = 0x01;
+                bufferWrite[6] = startAddress;
+                bufferWrite[7] = regCount;
 
                 _device.Write(bufferWrite);
                 System.Threading.Thread.Sleep(10);
@@ -847,10 +827,9 @@ namespace TimeMaster.Helpers
                         // in 8.51 to 10.64.
                         Output = (float)(PFM / (feedBackDivider * 94d * 1000000));
                         feedForwardDivider = (ushort)Output;
-                        float FF_Frac = (float)(Output - feedForwardDivider);
+                        float FF_Frac = Output - feedForwardDivider;
 
-                        var fraccurNumber = FF_Frac * Fraq_Div;
-                        UInt32 FF_fracNumber = (UInt32)fraccurNumber;
+                        UInt32 FF_fracNumber = (UInt32)(FF_Frac * Fraq_Div);
                         registers.Reg_4 = (UInt16)(FF_fracNumber);
 
                         feedForwardDivider = (ushort)(feedForwardDivider ^ 14);
@@ -989,7 +968,7 @@ namespace TimeMaster.Helpers
                 // The ratio is split the same way the decoder joins it. The fraction times 2^27
                 // gives 27 bits: the top 11 go into Reg_3 bits 0 to 10 and the low 16 into Reg_4.
                 feedForwardDivider = (ushort)diff_a;
-                FF_Frac = (float)(diff_a - feedForwardDivider);
+                FF_Frac = diff_a - feedForwardDivider;
                 UInt32 FF_fracNumber = (UInt32)(FF_Frac * Fraq_Div);
                 registers.Reg_4 = (UInt16)(FF_fracNumber);
 
@@ -1032,21 +1011,20 @@ namespace TimeMaster.Helpers
         {
             if (NavigationWindowViewModel.DeviceControl_SelectedKey == "Pin")
             {
-                var buffWrite = bufferWrite;
-                bufferWrite[0] = (byte)0x01;
-                bufferWrite[1] = (byte)0x00;
-                bufferWrite[2] = (byte)0x02;
-                bufferWrite[3] = (byte)0x00;
+                bufferWrite[0] = 0x01;
+                bufferWrite[1] = 0x00;
+                bufferWrite[2] = 0x02;
+                bufferWrite[3] = 0x00;
                 if (OE_Control == 0)
                 {
-                    bufferWrite[40] = (byte)0x01;
+                    bufferWrite[40] = 0x01;
                 }
                 else
                 if (OE_Control == 1)
                 {
-                    bufferWrite[40] = (byte)0x00;
+                    bufferWrite[40] = 0x00;
                 }
-                _device.Write(buffWrite);
+                _device.Write(bufferWrite);
                 _device.Read();
             }
             else
@@ -1064,9 +1042,9 @@ namespace TimeMaster.Helpers
         /// </summary>
         public DeviceRegisters VoltageEnable_Specify(DeviceRegisters registers, ushort Voltage)
         {
-            bufferWrite[0] = (byte)0x01;
-            bufferWrite[1] = (byte)0x00;
-            bufferWrite[2] = (byte)0x00;
+            bufferWrite[0] = 0x01;
+            bufferWrite[1] = 0x00;
+            bufferWrite[2] = 0x00;
             bufferWrite[41] = (byte)Voltage;
 
             _device.Write(bufferWrite);
@@ -1185,10 +1163,9 @@ namespace TimeMaster.Helpers
                 // it a two's complement, is added only when |DesiredPull| equals the range. For
                 // example, −50 at ±50 ppm gives 0x2000000 + 1 = 0x2000001.
                 mul_I = ~mul_I & 0x03FFFFFF;
-                uint reg_temp = mul_I;
-                if ((Math.Abs(Convert.ToDouble(DesiredPull)) == PullRange) || !(DesiredPull < 0))
+                if ((Math.Abs(DesiredPull) == PullRange) || !(DesiredPull < 0))
                 {
-                    mul_I = (uint)(reg_temp + 1);
+                    mul_I = mul_I + 1;
                 }
                 registers.Reg_0 = (UInt16)mul_I;
                 registers.Reg_1 = (UInt16)(registers.Reg_1 | (mul_I >> 16));
