@@ -3,8 +3,8 @@ using System;
 namespace TimeMaster.Enums
 {
     /// <summary>
-    /// The chip's seven registers. WriteDataToDevice finds the fields by name and Register_Box
-    /// reads them in this order.
+    /// The chip's seven registers. WriteDataToDevice finds the fields by name and
+    /// GetDataSourceTypes lists them in this order.
     /// </summary>
     public class DeviceRegisters
     {

@@ -160,8 +160,7 @@ namespace TimeMaster.ViewModel
         /// </summary>
         public HidDeviceWithRegs CheckDeviceID()
         {
-            HidDeviceWithRegs status_out = TimeMasterHelper.OpenDevice();
-            return status_out;          
+            return TimeMasterHelper.OpenDevice();
         }   
         /// <summary>
         /// Opens the device, identifies it and picks the view from the two feature flags: DCXO and
@@ -675,11 +674,11 @@ namespace TimeMaster.ViewModel
             get { return _pullRangeTicknessStep; }
             set
             {
-                if (Convert.ToDouble(value) > Convert.ToDouble(Math.Pow(2, 25), CultureInfo.InvariantCulture))
+                if (Convert.ToDouble(value) > Math.Pow(2, 25))
                 {
                     value = Math.Pow(2, 25).ToString();
                 }           
-                else if (Convert.ToDouble(value) < Convert.ToDouble((int)1, CultureInfo.InvariantCulture))
+                else if (Convert.ToDouble(value) < 1)
                 {
                     value = "1";
                 }
@@ -1284,8 +1283,7 @@ namespace TimeMaster.ViewModel
         public void PullRangeTickness()
         {
             string PPMSelValueTemp = Regex.Match(PullRangeValueSelected, @"-?\d+(?:\.\d+)?").Value;
-            string PPMTickValueTemp = (((Convert.ToDouble(PPMSelValueTemp)) / (Math.Pow(2, 25) - 1)) * (Convert.ToDouble(_pullRangeTicknessStep))).ToString("F7");
-            PullRangeTickValue = PPMTickValueTemp;
+            PullRangeTickValue = (((Convert.ToDouble(PPMSelValueTemp)) / (Math.Pow(2, 25) - 1)) * (Convert.ToDouble(_pullRangeTicknessStep))).ToString("F7");
         }
 
         /// <summary>
@@ -1312,9 +1310,7 @@ namespace TimeMaster.ViewModel
         /// </summary>
         public void SlideRight()
         {
-            string PPMRightArrowTemp;
-            double PPMRightArrowTempValue = Convert.ToDouble(_pullRangeSlValue) + Convert.ToDouble(_pullRangeSlTicknessValue);
-            PPMRightArrowTemp = (PPMRightArrowTempValue).ToString("F7");
+            string PPMRightArrowTemp = (Convert.ToDouble(_pullRangeSlValue) + Convert.ToDouble(_pullRangeSlTicknessValue)).ToString("F7");
 
             if ((Math.Abs(Convert.ToDouble(PullRangeSelectedMax))) > (Convert.ToDouble(PPMRightArrowTemp)))
             {
@@ -1698,10 +1694,8 @@ namespace TimeMaster.ViewModel
                             {
                                 if (arg == OutputFrequencyOptionSelected)
                                 {
-                                    int Reg5 = dictionary.LVDSOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg5;
-                                    Reg5Value = Reg5;
-                                    int Reg6 = dictionary.LVDSOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg6;
-                                    Reg6Value = Reg6;
+                                    Reg5Value = dictionary.LVDSOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg5;
+                                    Reg6Value = dictionary.LVDSOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg6;
 
                                     TimeMasterHelper.Signaling_Type_Specify(devRegisters, Convert.ToUInt16(Reg5Value), Convert.ToUInt16(Reg6Value));                                
 
@@ -1717,10 +1711,8 @@ namespace TimeMaster.ViewModel
                             {
                                 if (arg == OutputFrequencyOptionSelected)
                                 {
-                                    int Reg5 = dictionary.LVPECLOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg5;
-                                    Reg5Value = Reg5;
-                                    int Reg6 = dictionary.LVPECLOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg6;
-                                    Reg6Value = Reg6;
+                                    Reg5Value = dictionary.LVPECLOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg5;
+                                    Reg6Value = dictionary.LVPECLOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg6;
 
                                     TimeMasterHelper.Signaling_Type_Specify(devRegisters, Convert.ToUInt16(Reg5Value), Convert.ToUInt16(Reg6Value));
 
@@ -1737,10 +1729,8 @@ namespace TimeMaster.ViewModel
                             {
                                 if (arg == OutputFrequencyOptionSelected)
                                 {
-                                    int Reg5 = dictionary.HCSLOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg5;
-                                    Reg5Value = Reg5;
-                                    int Reg6 = dictionary.HCSLOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg6;
-                                    Reg6Value = Reg6;
+                                    Reg5Value = dictionary.HCSLOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg5;
+                                    Reg6Value = dictionary.HCSLOptionsKeyValueValue.FirstOrDefault(kvp => kvp.Key == arg).Value.valueReg6;
 
                                     TimeMasterHelper.Signaling_Type_Specify(devRegisters, Convert.ToUInt16(Reg5Value), Convert.ToUInt16(Reg6Value));
                                    
@@ -1800,12 +1790,10 @@ namespace TimeMaster.ViewModel
                     {
                         if (arg == VoltageSelected)
                         {
-                            int Reg5 =
+                            int voltageCode =
                                 dictionary.VoltageOptionsKeyValue.FirstOrDefault(kvp => kvp.Key == arg).Value;
 
-                            int Reg5Value = Reg5;
-
-                            devRegisters = TimeMasterHelper.VoltageEnable_Specify(devRegisters, Convert.ToUInt16(Reg5Value));
+                            devRegisters = TimeMasterHelper.VoltageEnable_Specify(devRegisters, Convert.ToUInt16(voltageCode));
                         }
                     }
                 }
@@ -1832,13 +1820,6 @@ namespace TimeMaster.ViewModel
         /// </summary>
         public void Register_Box()
         {
-            var RegistersList = new List<string>();
-            string Register_GUI = string.Empty;
-           
-
-            RegistersList = typeof(DeviceRegisters).GetFields().Select(field => field.GetValue(this.devRegisters)).ToList().ConvertAll(x => Convert.ToString(x));
-            Register_GUI = String.Join(" ", RegistersList.ToArray());
-
             // Padding comes from ToString("X4"), since the outer {0:X} has no effect on a string
             // argument. Reg_1 = 4096 shows "0x1000" and 255 shows "0x00FF".
             Reg0_value = String.Format("0x{0:X}", Convert.ToInt32(devRegisters.Reg_0).ToString("X4"));
