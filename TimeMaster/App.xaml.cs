@@ -140,7 +140,7 @@ namespace TimeMaster
         /// </summary>
         public void InitializeMainWindow()
         {
-            Loadmodel.InitializeStatrtUp();
+            Loadmodel.InitializeStartUp();
             // Any SwitchView value other than the three views falls back to "EmptyView".
             if (Loadmodel.SwitchView == "View1")
             {

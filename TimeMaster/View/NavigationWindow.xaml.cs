@@ -46,7 +46,7 @@ namespace TimeMaster.View
             DialogResult = true;
         }
 
-        private void PreviewTextInput(object sender, TextCompositionEventArgs e)
+        private void IsNumberAllowed(object sender, TextCompositionEventArgs e)
         {
             var regex = new Regex(@"^[.][0-9]{1,6}$|^[0-9]*[.]{0,1}[0-9]{0,6}$");
             e.Handled = !regex.IsMatch((sender as TextBox).Text.Remove((sender as TextBox).SelectionStart, (sender as TextBox).SelectionLength).Insert((sender as TextBox).SelectionStart, e.Text));

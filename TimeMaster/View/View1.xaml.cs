@@ -16,7 +16,7 @@ namespace TimeMaster.View
             InitializeComponent();
         }
 
-        private void PreviewTextInput(object sender, TextCompositionEventArgs e)
+        private void IsNumberAllowed(object sender, TextCompositionEventArgs e)
         {
             // Tests the text as it would read with the keystroke in place of the selection; after
             // one dot at most six digits are kept, so "1.234567" refuses another digit.

@@ -48,7 +48,7 @@ namespace TimeMaster.ViewModel
         /// </summary>
         public static bool PriteDexDeviceStatus = false;
         /// <summary>
-        /// Starts true. InitializeStatrtUp treats the board as found only while this stays true.
+        /// Starts true. InitializeStartUp treats the board as found only while this stays true.
         /// </summary>
         public static bool RightBoardConnected = true;
         public static string _onBoardMessage = string.Empty;
@@ -168,7 +168,7 @@ namespace TimeMaster.ViewModel
         /// ifDeviceInited is true only on those three paths. Every other path, including an
         /// exception, returns a state with it left false.
         /// </summary>
-        public StatusState InitializeStatrtUp()
+        public StatusState InitializeStartUp()
         {
             try
             {
@@ -1400,10 +1400,10 @@ namespace TimeMaster.ViewModel
                     {
                         if (arg == _pullRangeValueSelected)
                         {
-                            float selSignalingType =
+                            float pullRangeCode =
                                  dictionary.PullRangeOptionsKeyValue.FirstOrDefault(kvp => kvp.Key == arg).Value;
                             devRegisters = TimeMasterHelper.Pull_Specify(devRegisters, 
-                                selSignalingType,
+                                pullRangeCode,
                                 float.Parse(PullRangeSliderValue, CultureInfo.InvariantCulture.NumberFormat));
 
 
@@ -1886,7 +1886,7 @@ namespace TimeMaster.ViewModel
                             // MHz to Hz: "156.25" gives 156250000. The cast truncates any
                             // fractional hertz. This parse uses the invariant culture, while the
                             // other conversions here use the thread culture.
-                            uint outputFreqMHZ = (uint)(Convert.ToDouble(_frequency, CultureInfo.InvariantCulture.NumberFormat) * 1e6);
+                            uint outputFreqHz = (uint)(Convert.ToDouble(_frequency, CultureInfo.InvariantCulture.NumberFormat) * 1e6);
                             // Hole ranges apply only to these two base part numbers.
                             if (BasePartNumber == "SiT3521" || BasePartNumber == "SiT3522")
                             {
@@ -1901,7 +1901,7 @@ namespace TimeMaster.ViewModel
                                 }
                             }
 
-                            TimeMasterHelper.DivCalc_DE(devRegisters, outputFreqMHZ, ref CalculationOutput);
+                            TimeMasterHelper.DivCalc_DE(devRegisters, outputFreqHz, ref CalculationOutput);
                             // Status 1 means DivCalc_DE found no divider setting. The method then
                             // returns before the labels, the write and the finish log entry.
                             if(CalculationOutput.status == 1)
