@@ -563,8 +563,8 @@ namespace TimeMaster.Helpers
                         if ((decodedDeviceOutFreq >= 0) && (decodedDeviceOutFreq <= 340))
                         {
                             Instance.BasePartNumber = "SiT3521";
-                            Instance.MinFrequencyValue = "1";
-                            Instance.MaxFrequencyValue = "340";
+                            Instance.MinFrequencyValue = PartNumbers.SiT3521.Min;
+                            Instance.MaxFrequencyValue = PartNumbers.SiT3521.Max;
                             Instance.FrequencyBox_Value = decodedDeviceOutFreq.ToString("F6");
                             Instance.DefaultSignalingType = NavigationWindowViewModel.DeviceSignalingType_SelectedKey;
                             Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
@@ -576,8 +576,8 @@ namespace TimeMaster.Helpers
                         if ((decodedDeviceOutFreq >= 340) && (decodedDeviceOutFreq <= 725))
                         {
                             Instance.BasePartNumber = "SiT3522";
-                            Instance.MinFrequencyValue = "340.000001";
-                            Instance.MaxFrequencyValue = "725";
+                            Instance.MinFrequencyValue = PartNumbers.SiT3522.Min;
+                            Instance.MaxFrequencyValue = PartNumbers.SiT3522.Max;
                             Instance.FrequencyBox_Value = decodedDeviceOutFreq.ToString("F6");
                             Instance.DefaultSignalingType = NavigationWindowViewModel.DeviceSignalingType_SelectedKey;
                             Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
@@ -592,10 +592,10 @@ namespace TimeMaster.Helpers
                         Instance.BasePartNumber = NavigationWindowViewModel.DeviceFamily_SelectedKey;
                         if ((NavigationWindowViewModel.DeviceFamily_SelectedKey == "SiT3521"))
                         {
-                            if (decodedDeviceOutFreq <= Convert.ToDouble("340"))
+                            if (decodedDeviceOutFreq <= Convert.ToDouble(PartNumbers.SiT3521.Max))
                             {
-                                Instance.MinFrequencyValue = "1";
-                                Instance.MaxFrequencyValue = "340";
+                                Instance.MinFrequencyValue = PartNumbers.SiT3521.Min;
+                                Instance.MaxFrequencyValue = PartNumbers.SiT3521.Max;
                                 Instance.FrequencyBox_Value = decodedDeviceOutFreq.ToString("F6");
                                 Instance.DefaultSignalingType = NavigationWindowViewModel.DeviceSignalingType_SelectedKey;
                                 Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
@@ -612,10 +612,10 @@ namespace TimeMaster.Helpers
                         else
                         if ((NavigationWindowViewModel.DeviceFamily_SelectedKey == "SiT3522"))
                         {
-                            if ((decodedDeviceOutFreq > Convert.ToDouble("340.000001")) && (decodedDeviceOutFreq <= Convert.ToDouble("725")))
+                            if ((decodedDeviceOutFreq > Convert.ToDouble(PartNumbers.SiT3522.Min)) && (decodedDeviceOutFreq <= Convert.ToDouble(PartNumbers.SiT3522.Max)))
                             {
-                                Instance.MinFrequencyValue = "340.000001";
-                                Instance.MaxFrequencyValue = "725";
+                                Instance.MinFrequencyValue = PartNumbers.SiT3522.Min;
+                                Instance.MaxFrequencyValue = PartNumbers.SiT3522.Max;
                                 Instance.FrequencyBox_Value = decodedDeviceOutFreq.ToString("F6");
                                 Instance.DefaultSignalingType = NavigationWindowViewModel.DeviceSignalingType_SelectedKey;
                                 Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
@@ -644,8 +644,8 @@ namespace TimeMaster.Helpers
                             Instance.SignalingTypeCollection = PartNumbers.SiT5356.SignalingList;
                             Instance.DefaultSignalingType = NavigationWindowViewModel.DeviceSignalingType_SelectedKey;
                             Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
-                            Instance.MinFrequencyValue = "1";
-                            Instance.MaxFrequencyValue = "60";
+                            Instance.MinFrequencyValue = PartNumbers.SiT5356.Min;
+                            Instance.MaxFrequencyValue = PartNumbers.SiT5356.Max;
                         }
                         else
                         if ((NavigationWindowViewModel.DeviceFamily_SelectedKey == "SiT5157")
@@ -659,7 +659,7 @@ namespace TimeMaster.Helpers
                             Instance.SignalingTypeCollection = PartNumbers.SiT5357.SignalingList;
                             Instance.DefaultSignalingType = NavigationWindowViewModel.DeviceSignalingType_SelectedKey;
                             Instance.DefaultVoltageControl = NavigationWindowViewModel.DeviceVoltageControl_SelectedKey;
-                            Instance.MinFrequencyValue = "60.000001";
+                            Instance.MinFrequencyValue = PartNumbers.SiT5357.Min;
                             Instance.MaxFrequencyValue = "220";
                         }
                     }

@@ -863,14 +863,14 @@ namespace TimeMaster.ViewModel
                 {
                     // The inclusive range for SiT3521 is 1 to 340. Both limits count as valid.
                     case "SiT3521":
-                        if (frequencyValue > Convert.ToDouble("340", System.Globalization.CultureInfo.InvariantCulture))
+                        if (frequencyValue > Convert.ToDouble(SiT3521.Max, System.Globalization.CultureInfo.InvariantCulture))
                         {
                             TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
                             OkIsEnabled = false;
                         }
                         else
                         {
-                            if (frequencyValue < Convert.ToDouble("1", System.Globalization.CultureInfo.InvariantCulture))
+                            if (frequencyValue < Convert.ToDouble(SiT3521.Min, System.Globalization.CultureInfo.InvariantCulture))
                             {
                                 TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
                                 OkIsEnabled = false;
@@ -883,12 +883,12 @@ namespace TimeMaster.ViewModel
                         break;
                     // The valid range is 340.000001 to 725 inclusive.
                     case "SiT3522":
-                        if (frequencyValue > Convert.ToDouble("725", System.Globalization.CultureInfo.InvariantCulture))
+                        if (frequencyValue > Convert.ToDouble(SiT3522.Max, System.Globalization.CultureInfo.InvariantCulture))
                         {
                             TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
                             OkIsEnabled = false;
                         }
-                        else if (frequencyValue < Convert.ToDouble("340.000001", System.Globalization.CultureInfo.InvariantCulture))
+                        else if (frequencyValue < Convert.ToDouble(SiT3522.Min, System.Globalization.CultureInfo.InvariantCulture))
                         {
                             TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
                             OkIsEnabled = false;
@@ -901,14 +901,14 @@ namespace TimeMaster.ViewModel
                     // The inclusive range is 1 to 60 for these families.
                     case "SiT5156":
                     case "SiT5356":
-                        if (frequencyValue > Convert.ToDouble("60", System.Globalization.CultureInfo.InvariantCulture))
+                        if (frequencyValue > Convert.ToDouble(SiT5356.Max, System.Globalization.CultureInfo.InvariantCulture))
                         {
                             TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
                             OkIsEnabled = false;
                         }
                         else
                         {
-                            if (frequencyValue < Convert.ToDouble("1", System.Globalization.CultureInfo.InvariantCulture))
+                            if (frequencyValue < Convert.ToDouble(SiT5356.Min, System.Globalization.CultureInfo.InvariantCulture))
                             {
                                 TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
                                 OkIsEnabled = false;
@@ -922,12 +922,12 @@ namespace TimeMaster.ViewModel
                     // The valid range is 60.000001 to 725 inclusive.
                     case "SiT5157":
                     case "SiT5357":
-                        if (frequencyValue > Convert.ToDouble("725", System.Globalization.CultureInfo.InvariantCulture))
+                        if (frequencyValue > Convert.ToDouble(SiT5357.Max, System.Globalization.CultureInfo.InvariantCulture))
                         {
                             TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
                             OkIsEnabled = false;
                         }
-                        else if (frequencyValue < Convert.ToDouble("60.000001", System.Globalization.CultureInfo.InvariantCulture))
+                        else if (frequencyValue < Convert.ToDouble(SiT5357.Min, System.Globalization.CultureInfo.InvariantCulture))
                         {
                             TextBoxBackground = new SolidColorBrush(Colors.LightCoral);
                             OkIsEnabled = false;
