@@ -878,28 +878,28 @@ namespace TimeMaster.Helpers
             byte TwoRes = 1;
             byte modeDriver;
             ushort feedForwardDivider;
-            float modeOneCounter = 0, modeTwoCounter = 0, FF_Frac;
-            ulong mode;
+            float modeOneRatio = 0, modeTwoRatio = 0, FF_Frac;
+            ulong product;
             uint dcxo = 2460000000;
             uint dcxoTop = 3006000000;
-            float diff_a = 0, Fraq_Div = (float)(Math.Pow(2, 27));
+            float feedForwardRatio = 0, Fraq_Div = (float)(Math.Pow(2, 27));
             modeDriver = 2;
             // Mode one uses output stage factor 2 and any post divider from 2 to 8191. The first
             // divider whose product lands in the window wins. The loop stops once the product
             // reaches the top, because larger dividers only raise it.
             for (modeOneDiv = 2; modeOneDiv <= 8191; modeOneDiv++)
             {
-                mode = OutputFrequency * modeDriver * modeOneDiv;
-                if ((mode <= dcxoTop) && (mode >= dcxo))
+                product = OutputFrequency * modeDriver * modeOneDiv;
+                if ((product <= dcxoTop) && (product >= dcxo))
                 {
                     // The window 2.46e9 to 3.006e9 keeps this ratio between about 13.09 and 15.99.
                     // So the integer part is 13, 14 or 15 and fits the 5-bit field at the top of
                     // Reg_3.
-                    modeOneCounter = (float)(mode / (feedBackDivider * 94d * 1000000));
+                    modeOneRatio = (float)(product / (feedBackDivider * 94d * 1000000));
                     OneRes = 0;
                     break;
                 }
-                if (mode >= dcxoTop)
+                if (product >= dcxoTop)
                 {
                     OneRes = 1;
                     break;
@@ -910,14 +910,14 @@ namespace TimeMaster.Helpers
             // keeps its initial 1.
             for (modeTwoDiv = 3; modeTwoDiv <= 7; modeTwoDiv = modeTwoDiv + 2)
             {
-                mode = OutputFrequency * modeDriver * modeTwoDiv;
-                if ((mode <= dcxoTop) && (mode >= dcxo))
+                product = OutputFrequency * modeDriver * modeTwoDiv;
+                if ((product <= dcxoTop) && (product >= dcxo))
                 {
-                    modeTwoCounter = (float)(mode / (feedBackDivider * 94d * 1000000));
+                    modeTwoRatio = (float)(product / (feedBackDivider * 94d * 1000000));
                     TwoRes = 0;
                     break;
                 }
-                if (mode >= dcxoTop)
+                if (product >= dcxoTop)
                 {
                     TwoRes = 1;
                     break;
@@ -929,29 +929,29 @@ namespace TimeMaster.Helpers
             // ratio of 2.6e9 / 188e6 ≈ 13.8298. No mode-two divider fits, so mode one is used.
             if ((OneRes == 0) && (TwoRes == 0))
             {
-                if (modeOneCounter > modeTwoCounter)
+                if (modeOneRatio > modeTwoRatio)
                 {
                     modeDriver = 1;
-                    diff_a = modeTwoCounter;
+                    feedForwardRatio = modeTwoRatio;
                     modeOneDiv = modeTwoDiv;
                 }
                 else
                 {
                     modeDriver = 2;
-                    diff_a = modeOneCounter;
+                    feedForwardRatio = modeOneRatio;
                 }
             }
             else
             if ((OneRes == 0) && (TwoRes == 1))
             {
                 modeDriver = 2;
-                diff_a = modeOneCounter;
+                feedForwardRatio = modeOneRatio;
             }
             else
             if ((OneRes == 1) && (TwoRes == 0))
             {
                 modeDriver = 1;
-                diff_a = modeTwoCounter;
+                feedForwardRatio = modeTwoRatio;
                 modeOneDiv = modeTwoDiv;
             }
             else
@@ -961,14 +961,14 @@ namespace TimeMaster.Helpers
             }
             if ((CalculationOutput.status == 0))
             {
-                CalculationOutput.FeedBackDiv = (float)Math.Round(diff_a, 3);
+                CalculationOutput.FeedBackDiv = (float)Math.Round(feedForwardRatio, 3);
                 CalculationOutput.PostDiv = modeOneDiv;
                 CalculationOutput.mDriver = modeDriver;
 
                 // The ratio is split the same way the decoder joins it. The fraction times 2^27
                 // gives 27 bits: the top 11 go into Reg_3 bits 0 to 10 and the low 16 into Reg_4.
-                feedForwardDivider = (ushort)diff_a;
-                FF_Frac = diff_a - feedForwardDivider;
+                feedForwardDivider = (ushort)feedForwardRatio;
+                FF_Frac = feedForwardRatio - feedForwardDivider;
                 UInt32 FF_fracNumber = (UInt32)(FF_Frac * Fraq_Div);
                 registers.Reg_4 = (UInt16)(FF_fracNumber);
 
